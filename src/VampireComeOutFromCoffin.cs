@@ -1,0 +1,27 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+public class VampireComeOutFromCoffin : MonoBehaviour {
+	public VampireCoffin[] coffin;
+
+	void Start () {
+		
+	}
+	
+	void Update () {
+	
+	}
+
+	/// <summary>
+	/// Opens coffins in order, each 0.2–0.4 s after the last; coffins open in parallel.
+	/// </summary>
+	public IEnumerator VampireWakeUp () {
+		foreach (VampireCoffin vam in coffin) {
+			
+			float delay = Random.Range(0.2f, 0.4f);
+			yield return new WaitForSeconds(delay);
+			StartCoroutine (vam.OpenCoffinDoor());
+		}
+	}
+}
