@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class EnemiesType : MonoBehaviour {
+	public bool enemyComeOutOfGround;
+	public bool isSkeleton;
+}
