@@ -34,6 +34,6 @@ public class EnemiesComeOut : MonoBehaviour {
 
     public void ComeOutFromCoffin(GameObject enemy)
     {
-
+        enemy.GetComponent<Animator>().SetTrigger("vampireComeOutFromCoffin");
     }
 }

@@ -6,7 +6,7 @@ public class VampireComeOutFromCoffin : MonoBehaviour {
 	public VampireCoffin[] coffin;
 
 	void Start () {
-		
+		StartCoroutine (VampireWakeUp ());
 	}
 	
 	void Update () {
