@@ -179,7 +179,7 @@ public static class Scenes {
 		}
 	}
 
-	// Menu and ground enemies: an Animator and the EnemiesType flags, one enemy a flag pair.
+	// Menu and ground enemies with an Animator; each flag sets both EnemiesType flags, and each job reads its own.
 	static List<GameObject> FlaggedEnemies (bool active, params bool[] flags) {
 		return flags.Select ((flag, i) => {
 			GameObject go = Obj ("Enemy" + i, active: active);
