@@ -90,8 +90,7 @@ public class Component : Object {
 }
 
 public class Behaviour : Component {
-	bool isEnabled = true;
-	public virtual bool enabled { get { return isEnabled; } set { isEnabled = value; } }
+	public virtual bool enabled { get; set; } = true;
 }
 
 public class MonoBehaviour : Behaviour {
