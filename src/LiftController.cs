@@ -89,10 +89,14 @@ public class LiftController : MonoBehaviour
 
     public IEnumerator CloseLiftDoor()
     {
+        if (openLiftDoor != null)
+        {
         openLiftDoor.Play();
+        }
         yield return new WaitForSeconds(0.3f);
 
-        // Assumes both doors and the sound are set, unlike the checks in OpenLiftDoors.
+        if (liftLeftDoor != null && liftRightDoor != null)
+        {
         while (liftLeftDoor.transform.localScale.x < 1f)
         {
             yield return new WaitForEndOfFrame();
@@ -100,6 +104,7 @@ public class LiftController : MonoBehaviour
             temp.x += 0.02f;
             liftLeftDoor.transform.localScale = temp;
             liftRightDoor.transform.localScale = temp;
+        }
         }
 
     }

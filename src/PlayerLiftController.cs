@@ -51,7 +51,7 @@ public class PlayerLiftController : MonoBehaviour
         {
             // The agent is disabled on arrival, leaving the player free to be carried by the lift
             // object.
-            if (playerAgent.remainingDistance < 1f)
+            if (!playerAgent.pathPending && playerAgent.remainingDistance < 1f)
             {
                 isPlayerEntering = false;
                 playerAgent.enabled = false;

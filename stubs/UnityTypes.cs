@@ -97,22 +97,28 @@ public class AudioSource : Behaviour {
 // Walks its transform straight towards the destination at its speed; no navigation mesh.
 public class NavMeshAgent : Behaviour {
 	public float speed = 3.5f;
-	public bool hasPath;
+	public bool hasPath, pathPending;
 	public Vector3 destination { get; private set; }
+	int requestFrame;
 
 	// As in Unity, switching the agent off clears its path.
-	public override bool enabled { get { return base.enabled; } set { base.enabled = value; if (!value) hasPath = false; } }
+	public override bool enabled { get { return base.enabled; } set { base.enabled = value; if (!value) hasPath = pathPending = false; } }
 
 	public float remainingDistance { get { return hasPath ? Vector3.Distance (transform.position, destination) : 0; } }
 
 	public bool SetDestination (Vector3 target) {
-		if (!hasPath || Vector3.Distance (target, destination) > 0.01f) Debug.Log (name + ": SetDestination " + target);
+		if ((hasPath || pathPending) && Vector3.Distance (target, destination) <= 0.01f) return true;
+		Debug.Log (name + ": SetDestination " + target);
 		destination = target;
-		hasPath = true;
+		// As in Unity, the new path is worked out later: it is pending until the agent's next frame,
+		// and with no path yet remainingDistance reads 0.
+		pathPending = true;
+		requestFrame = Engine.frame;
 		return true;
 	}
 
 	internal void Move () {
+		if (pathPending && Engine.frame > requestFrame) { pathPending = false; hasPath = true; }
 		if (!hasPath) return;
 		Vector3 d = destination - transform.position;
 		float step = speed * Time.deltaTime;

@@ -77,6 +77,7 @@ public class LiftTests {
 	public void RideCarriesThePlayerToTheSelectedFloor () {
 		PlayerLiftController p = Ride (Scenes.LiftLevel);
 		Assert.Equal (8f, p.transform.position.y, 3);
+		Assert.True (Vector3.Distance (p.transform.position, p.currenFloorGameObject.transform.position) < 1);
 		Assert.Null (p.playerGrandParent.transform.parent);
 		Assert.True (p.playerController.controlsEnabled && p.playerController.enabled && p.playerAgent.enabled);
 		Assert.InRange (p.liftDoor.transform.FindChild ("SecondFloor").FindChild ("LeftDoor").localScale.x, 1f, 1.03f);
