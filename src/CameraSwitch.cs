@@ -79,7 +79,7 @@ public class CameraSwitch : MonoBehaviour {
 		startLerp = true;
 		float speed = 1.5f;
 		while (startLerp) {
-			cam.transform.rotation = Quaternion.Lerp (cam.transform.rotation, firstPersonCam.transform.rotation, Time.deltaTime * speed);
+			cam.rotation = Quaternion.Lerp (cam.rotation, firstPersonCam.rotation, Time.deltaTime * speed);
 			yield return new WaitForEndOfFrame ();
 		}
 	}

@@ -125,7 +125,7 @@ public class Cinematic : MonoBehaviour {
 			
 	}
 	public void CamRotateAroundPlayer () {
-		cinematicCam.transform.RotateAround (playerAgent.gameObject.transform.position,Vector3.up,Time.deltaTime);
+		cinematicCam.transform.RotateAround (playerAgent.transform.position,Vector3.up,Time.deltaTime);
 	}
 
 public void EnableCamMove () {
@@ -138,7 +138,7 @@ public void AllowPlayerToEnter () {
 		playerAgent.SetDestination (playerTarget.transform.position);
 		// Completion of this tween, not a timer, triggers the sign effect, so its length is set by
 		// upTime.
-		LeanTween.move (cinematicCam.gameObject,camTarget.transform.localPosition,upTime).setOnComplete (HotelEntryEffect);
+		LeanTween.move (cinematicCam,camTarget.transform.localPosition,upTime).setOnComplete (HotelEntryEffect);
 		Invoke ("DelayMove",1);
 		Invoke ("PlayHowling",2f);
 		StartCoroutine (RotateCam ());

@@ -155,7 +155,7 @@ public class PlayerLiftController : MonoBehaviour
         FwdButton.SetActive(true);
         // Ride lasts upTime times the factor: 20 s at factor 1, 40 s at 2. Time.timeScale 2 from
         // MoveLiftFast halves the real time.
-        LeanTween.move(currenFloorGameObject.gameObject, targetFloor.transform.position, upTime * fastForwardLiftSpeed).setOnComplete(ShowPlayerCam);
+        LeanTween.move(currenFloorGameObject, targetFloor.transform.position, upTime * fastForwardLiftSpeed).setOnComplete(ShowPlayerCam);
         FloorOn();
 
         // The 0.2 s delay lets the tween start before the view switches.

@@ -75,7 +75,7 @@ public class VampireCoffin : MonoBehaviour {
 
     public void MoveVampireOut () {
 
-      LeanTween.move (Vampire.gameObject, target.transform.position, vampireWalkOutTime).setOnComplete (VampireWalk);
+      LeanTween.move (Vampire, target.transform.position, vampireWalkOutTime).setOnComplete (VampireWalk);
     }
 
     public void VampireWalk () {

@@ -46,7 +46,6 @@ public class GameObject : Object {
 	}
 
 	public Transform transform { get; private set; }
-	public GameObject gameObject { get { return this; } }
 	public bool activeSelf { get { return active; } }
 	public bool activeInHierarchy {
 		get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
