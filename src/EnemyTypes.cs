@@ -29,25 +29,21 @@ public class EnemyTypes : MonoBehaviour {
 	/// waits for each in turn.
 	/// </summary>
 	IEnumerator SpawnEnemies () {
-		float spawnDelay = 0f;
 		if (skeleton) {
-		spawnDelay = Random.Range(1f, 1.9f);
-		yield return new WaitForSeconds(spawnDelay);
+		yield return new WaitForSeconds(Random.Range(1f, 1.9f));
 		SkeletonComeOutFromGround ();
 		}
 
 		yield return new WaitForEndOfFrame ();
 		if (vampire) {
-		spawnDelay = Random.Range(1f, 1.9f);
-		yield return new WaitForSeconds(spawnDelay);
+		yield return new WaitForSeconds(Random.Range(1f, 1.9f));
 		MoveVampire ();
 		
 		}
 
 		yield return new WaitForEndOfFrame ();
 		if (mummy) {
-		spawnDelay = Random.Range(1f, 1.9f);
-		yield return new WaitForSeconds(spawnDelay);
+		yield return new WaitForSeconds(Random.Range(1f, 1.9f));
 		MoveMummies ();
 		
 		}

@@ -25,8 +25,7 @@ public class ShowRandomEnemiesInMenu : MonoBehaviour {
 		while (flag) {
 			
 		if (enemies.Count > 0) {
-		float delay = Random.Range(0.9f, 1.9f);
-		yield return new WaitForSeconds(delay);
+		yield return new WaitForSeconds(Random.Range(0.9f, 1.9f));
 		// Picked enemies are removed, so each appears once and the loop ends when the list is
 		// empty.
 		int enemyNum = Random.Range (0, enemies.Count);

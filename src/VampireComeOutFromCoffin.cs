@@ -19,8 +19,7 @@ public class VampireComeOutFromCoffin : MonoBehaviour {
 	public IEnumerator VampireWakeUp () {
 		foreach (VampireCoffin vam in coffin) {
 			
-			float delay = Random.Range(0.2f, 0.4f);
-			yield return new WaitForSeconds(delay);
+			yield return new WaitForSeconds(Random.Range(0.2f, 0.4f));
 			StartCoroutine (vam.OpenCoffinDoor());
 		}
 	}
