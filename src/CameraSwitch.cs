@@ -28,8 +28,8 @@ public class CameraSwitch : MonoBehaviour {
 
 	public AnimateTweenUsingPositionArray Tray;
 
-	private float dis1;
-	private float dis2;
+	private float thirdPersonCamDistance;
+	private float firstPersonCamDistance;
 	public GameObject lockScreen;
 	private bool move, startLerp;
 
@@ -45,8 +45,8 @@ public class CameraSwitch : MonoBehaviour {
 	public void SwitchCamera()
 	{
 		// The distances are stored but not read here.
-		dis1 = Vector3.Distance (cam.position, thirdPersonCam.position);
-		dis2 = Vector3.Distance (cam.position, firstPersonCam.position);
+		thirdPersonCamDistance = Vector3.Distance (cam.position, thirdPersonCam.position);
+		firstPersonCamDistance = Vector3.Distance (cam.position, firstPersonCam.position);
 		SwitchTo1stPersonView();
 	}
 
