@@ -76,7 +76,7 @@ public class PlayerLiftController : MonoBehaviour
         {
             gunSwitchButton.SetActive(status);
         }
-        if (Constants.Selected_Level > Constants.MagicMoveTutoral)
+        if (Constants.Selected_Level > Constants.MagicMoveTutorial)
         {
             superMoveButton.SetActive(status);
         }
